@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AndroidChannel
+{
+    public static string id = "0";
+}
