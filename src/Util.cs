@@ -1,0 +1,7 @@
+public class Util
+{
+    public static string GetChannelId()
+    {
+        return AndroidChannel.id;
+    }
+}
