@@ -21,7 +21,7 @@ public class ByteBuffer
         }
         else
         {
-            stream = new MemoryStream(data);
+            stream = new MemoryStream(data, 0, data.Length, true, true);
             reader = new BinaryReader(stream);
         }
     }
