@@ -44,12 +44,12 @@ public static class Program
                 object result = method.Invoke(null, parameters);
                 if (method.ReturnType != typeof(void)) Console.WriteLine(words[1] + " answered " + (result ?? "null"));
             }
-            else if (scene.ContainsKey(words[0]))
+            else if (scene.TryGetValue(words[0], out GameObject target))
             {
                 string argument = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(2);
-                bool wasActive = scene[words[0]].activeSelf;
-                scene[words[0]].SendMessage(words[1], argument != null && colliders.ContainsKey(argument) ? colliders[argument] : argument);
-                if (wasActive && !scene[words[0]].activeSelf) Console.WriteLine(words[0] + " is hidden");
+                bool wasActive = target.activeSelf;
+                target.SendMessage(words[1], argument != null && colliders.ContainsKey(argument) ? colliders[argument] : argument);
+                if (wasActive && !target.activeSelf) Console.WriteLine(words[0] + " is hidden");
             }
             else
             {
