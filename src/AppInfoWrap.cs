@@ -20,29 +20,29 @@ public class AppInfoWrap
         L.BeginClass(typeof(AppInfo), typeof(object), null);
         // New only exists so Lua can make an instance; since every field is static, an instance
         // carries no settings of its own.
-        L.RegFunction("New", (LuaCSFunction)_CreateAppInfo);
-        L.RegFunction("__tostring", (LuaCSFunction)ToLua.op_ToString);
+        L.RegFunction("New", _CreateAppInfo);
+        L.RegFunction("__tostring", ToLua.op_ToString);
         // Each RegVar pairs a getter and setter under the Lua key given here. The key string is
         // what scripts use, so renaming a C# member needs no change here, but renaming a key
         // breaks every script that reads it.
-        L.RegVar("name", (LuaCSFunction)get_name, (LuaCSFunction)set_name);
-        L.RegVar("version", (LuaCSFunction)get_version, (LuaCSFunction)set_version);
-        L.RegVar("versionString", (LuaCSFunction)get_versionString, (LuaCSFunction)set_versionString);
-        L.RegVar("versionCode", (LuaCSFunction)get_versionCode, (LuaCSFunction)set_versionCode);
-        L.RegVar("DEBUG_MODE", (LuaCSFunction)get_DEBUG_MODE, (LuaCSFunction)set_DEBUG_MODE);
-        L.RegVar("language", (LuaCSFunction)get_language, (LuaCSFunction)set_language);
-        L.RegVar("ShowAd", (LuaCSFunction)get_ShowAd, (LuaCSFunction)set_ShowAd);
-        L.RegVar("ShowMarsAd", (LuaCSFunction)get_ShowMarsAd, (LuaCSFunction)set_ShowMarsAd);
-        L.RegVar("ShowVideoAd", (LuaCSFunction)get_ShowVideoAd, (LuaCSFunction)set_ShowVideoAd);
-        L.RegVar("ShowYeziAd", (LuaCSFunction)get_ShowYeziAd, (LuaCSFunction)set_ShowYeziAd);
-        L.RegVar("DoExit", (LuaCSFunction)get_DoExit, (LuaCSFunction)set_DoExit);
-        L.RegVar("DoBeforeExit", (LuaCSFunction)get_DoBeforeExit, (LuaCSFunction)set_DoBeforeExit);
-        L.RegVar("bNeedRegister", (LuaCSFunction)get_bNeedRegister, (LuaCSFunction)set_bNeedRegister);
-        L.RegVar("isYijie", (LuaCSFunction)get_isYijie, (LuaCSFunction)set_isYijie);
-        L.RegVar("isEWAN", (LuaCSFunction)get_isEWAN, (LuaCSFunction)set_isEWAN);
-        L.RegVar("isHUAWEI", (LuaCSFunction)get_isHUAWEI, (LuaCSFunction)set_isHUAWEI);
-        L.RegVar("isGIGIFUN", (LuaCSFunction)get_isGIGIFUN, (LuaCSFunction)set_isGIGIFUN);
-        L.RegVar("isHLX", (LuaCSFunction)get_isHLX, (LuaCSFunction)set_isHLX);
+        L.RegVar("name", get_name, set_name);
+        L.RegVar("version", get_version, set_version);
+        L.RegVar("versionString", get_versionString, set_versionString);
+        L.RegVar("versionCode", get_versionCode, set_versionCode);
+        L.RegVar("DEBUG_MODE", get_DEBUG_MODE, set_DEBUG_MODE);
+        L.RegVar("language", get_language, set_language);
+        L.RegVar("ShowAd", get_ShowAd, set_ShowAd);
+        L.RegVar("ShowMarsAd", get_ShowMarsAd, set_ShowMarsAd);
+        L.RegVar("ShowVideoAd", get_ShowVideoAd, set_ShowVideoAd);
+        L.RegVar("ShowYeziAd", get_ShowYeziAd, set_ShowYeziAd);
+        L.RegVar("DoExit", get_DoExit, set_DoExit);
+        L.RegVar("DoBeforeExit", get_DoBeforeExit, set_DoBeforeExit);
+        L.RegVar("bNeedRegister", get_bNeedRegister, set_bNeedRegister);
+        L.RegVar("isYijie", get_isYijie, set_isYijie);
+        L.RegVar("isEWAN", get_isEWAN, set_isEWAN);
+        L.RegVar("isHUAWEI", get_isHUAWEI, set_isHUAWEI);
+        L.RegVar("isGIGIFUN", get_isGIGIFUN, set_isGIGIFUN);
+        L.RegVar("isHLX", get_isHLX, set_isHLX);
         // Nothing registered after EndClass belongs to AppInfo; new properties must be added above
         // this line.
         L.EndClass();
