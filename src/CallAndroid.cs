@@ -9,8 +9,7 @@ public class CallAndroid
         if (jo == null)
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            CallAndroid.jo = jo;
+            jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         }
         return jo;
     }
